@@ -23,11 +23,10 @@ namespace AutoMate.Accessibility.Toolkits.UIAutomation
         /// <summary>
         /// Gets the current state (ExpandCollapseState) of the ExpandCollapsePattern.
         /// </summary>
-        public object Current
+        public ExpandCollapsePattern.ExpandCollapsePatternInformation Current
         {
             get
             {
-                // Returns the pattern's Current information wrapped as object.
                 return (m_Pattern.Current);
             }
         }

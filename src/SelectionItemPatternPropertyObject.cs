@@ -18,9 +18,9 @@ namespace AutoMate.Accessibility.Toolkits.UIAutomation
         }
 
         /// <summary>
-        /// Returns the live SelectionItemPatternInformation boxed as object.
+        /// Returns the live SelectionItemPatternInformation.
         /// </summary>
-        public object Current
+        public SelectionItemPattern.SelectionItemPatternInformation Current
         {
             get
             {

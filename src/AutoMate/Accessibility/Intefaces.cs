@@ -160,3 +160,112 @@ namespace AutoMate.Accessibility
     /// </summary>
     public enum ScrollDirection { All, Horizontal, Vertical };
 }
+
+namespace AutoMate.Accessibility
+{
+    /// <summary>
+    /// An element of another application's window, in whichever toolkit read it.
+    /// </summary>
+    public interface INode
+    {
+        INode Parent { get; }
+        IWindow Window { get; }
+        IEnumerable<INode> Children { get; }
+        string Description { get; }
+    }
+
+    /// <summary>
+    /// A window: the root of a node tree.
+    /// </summary>
+    public interface IWindow : INode
+    {
+        string Title { get; }
+        string Class { get; }
+        IntPtr Handle { get; }
+        AccessibilityEngine SupportedEngines { get; }
+        /// <summary>
+        /// Gets the node under the given screen point.
+        /// </summary>
+        INode GetAtScreenCoords(int x, int y);
+    }
+
+    public interface IReadOnlyText
+    {
+        string Text { get; }
+    }
+
+    public interface IEditableText
+    {
+        string Text { get; set; }
+    }
+
+    /// <summary>
+    /// An item of a container that can be selected.
+    /// </summary>
+    public interface ISelectable : INode, IReadOnlyText
+    {
+        bool IsSelected { get; set; }
+    }
+
+    /// <summary>
+    /// A node that holds selectable items.
+    /// </summary>
+    public interface ISelectableContainer
+    {
+        IEnumerable<ISelectable> Items { get; }
+        /// <summary>
+        /// Makes the control create all of its items (by expanding or scrolling it).
+        /// </summary>
+        void InitializeItems();
+    }
+
+    public interface IPressable
+    {
+        void Press();
+    }
+
+    public interface ICheckable
+    {
+        bool IsChecked { get; set; }
+    }
+
+    public interface ITreeView : ISelectableContainer
+    {
+        ITreeItem SelectedItem { get; set; }
+    }
+
+    public interface ITreeItem : ISelectable, ISelectableContainer
+    {
+        ITreeView TreeView { get; }
+        int IndentLevel { get; }
+        bool IsExpanded { get; set; }
+        ITreeItem ParentItem { get; }
+        /// <summary>
+        /// Puts back the expansion the item had before its items were first read.
+        /// </summary>
+        void RestoreExpansionState();
+    }
+
+    public interface IListView : ISelectableContainer
+    {
+        IListItem SelectedItem { get; set; }
+        IEnumerable<string> ColumnHeaders { get; }
+        bool CanMultipleSelect { get; }
+        bool IsSelectionRequired { get; }
+    }
+
+    public interface IListItem : ISelectable
+    {
+        IEnumerable<string> Columns { get; }
+    }
+
+    public interface IMenu
+    {
+        bool IsExpanded { get; set; }
+    }
+
+    public interface IComboBox : IShowable, IPressable
+    {
+        ISelectable SelectedItem { get; set; }
+    }
+}
