@@ -100,7 +100,7 @@ namespace AutoMate.Accessibility.Toolkits.UIAutomation
 
         protected bool GetIsRowSelected()
         {
-            return false;
+            return IsNodeSelected();
         }
 
         /// <summary>

@@ -202,10 +202,12 @@ public class WindowTests
     [Fact]
     public void GetAtScreenCoordsGivesTheDeepestNode()
     {
-        UAWindow window = Open(El(ControlType.Pane, "Panel").At(10, 10, 200, 200).Add(El(ControlType.Button, "OK").At(20, 20, 50, 20)));
+        IntPtr hwnd = El(ControlType.Window).At(5000, 5000, 400, 300).Add(El(ControlType.Pane, "Panel").At(5010, 5010, 200, 200)
+            .Add(El(ControlType.Button, "OK").At(5020, 5020, 50, 20))).Open();
+        UAWindow window = UAWindow.FromHandle(hwnd, AccessibilityEngine.UIAutomation);
 
-        var button = (UANode)window.GetAtScreenCoords(30, 25);
-        var pane = (UANode)window.GetAtScreenCoords(150, 150);
+        var button = (UANode)window.GetAtScreenCoords(5030, 5025);
+        var pane = (UANode)window.GetAtScreenCoords(5150, 5150);
 
         Assert.IsType<UAButton>(button);
         Assert.Equal("OK", button.Name);
