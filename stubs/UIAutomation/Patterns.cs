@@ -799,8 +799,6 @@ namespace System.Windows.Automation.Text
             m_End = end;
         }
 
-        public TextPattern TextPattern { get { return m_Pattern; } }
-
         /// <param name="maxLength">The most characters to return; -1 for no limit.</param>
         public string GetText(int maxLength)
         {

@@ -8,7 +8,6 @@ namespace AutoMate.Accessibility
     [Flags]
     public enum AccessibilityEngine
     {
-        None = 0,
         UIAutomation = 1,
         ActiveAccessibility = 2,
     }

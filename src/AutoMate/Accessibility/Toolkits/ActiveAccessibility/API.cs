@@ -18,7 +18,6 @@ namespace AutoMate.Accessibility.Toolkits.ActiveAccessibility
         [Flags]
         public enum SELFLAG
         {
-            TAKEFOCUS = 0x1,
             TAKESELECTION = 0x2,
         }
 
