@@ -53,25 +53,30 @@ namespace AutoMate.Accessibility.Toolkits.UIAutomation
         public static UANode Create(UAWindow window, AutomationElement ae, INode parent)
         {
             ControlType type = ae.Current.ControlType;
-            object pattern;
-            bool editable = ae.TryGetCurrentPattern(ValuePattern.Pattern, out pattern) && !((ValuePattern)pattern).Current.IsReadOnly;
-            bool pressable = ae.TryGetCurrentPattern(InvokePattern.Pattern, out pattern);
             AutomationElement parentElement = TreeWalker.ControlViewWalker.GetParent(ae);
-            AutomationElement grandparent = parentElement == null ? null : TreeWalker.ControlViewWalker.GetParent(parentElement);
+            ControlType parentType = parentElement == null ? null : parentElement.Current.ControlType;
 
             // A DataGridView shows itself as a Table: its rows are the Table's Custom children, and
             // in a row, a DataItem is the row header and every other child a cell.
-            if (parentElement != null && parentElement.Current.ControlType == ControlType.Table && type == ControlType.Custom)
+            if (parentType == ControlType.Table && type == ControlType.Custom)
                 return new UADataGridViewRow(window, ae, parent);
-            if (grandparent != null && grandparent.Current.ControlType == ControlType.Table && parentElement.Current.ControlType == ControlType.Custom)
-                return type == ControlType.DataItem ? new UADataGridViewHeader(window, ae, parent) : (UANode)new UADataGridViewCell(window, ae, parent);
+            if (parentType == ControlType.Custom)
+            {
+                AutomationElement grandparent = TreeWalker.ControlViewWalker.GetParent(parentElement);
+                if (grandparent != null && grandparent.Current.ControlType == ControlType.Table)
+                    return type == ControlType.DataItem ? new UADataGridViewHeader(window, ae, parent) : (UANode)new UADataGridViewCell(window, ae, parent);
+            }
             if (type == ControlType.Table) return new UADataGridView(window, ae, parent);
 
             // A writable Value pattern makes a data item, combo box or document editable; Invoke
-            // makes a data item pressable.
+            // makes a data item pressable. The patterns are read only for those types.
+            object pattern;
+            bool editable = (type == ControlType.DataItem || type == ControlType.ComboBox || type == ControlType.Document)
+                && ae.TryGetCurrentPattern(ValuePattern.Pattern, out pattern) && !((ValuePattern)pattern).Current.IsReadOnly;
             if (type == ControlType.DataItem)
             {
-                if (pressable) return editable ? new UADataItemPressableEditable(window, ae, parent) : new UADataItemPressable(window, ae, parent);
+                if (ae.TryGetCurrentPattern(InvokePattern.Pattern, out pattern))
+                    return editable ? new UADataItemPressableEditable(window, ae, parent) : new UADataItemPressable(window, ae, parent);
                 return editable ? new UADataItemEditable(window, ae, parent) : new UADataItem(window, ae, parent);
             }
             if (type == ControlType.ComboBox) return editable ? new UAComboBoxEditable(window, ae, parent) : new UAComboBox(window, ae, parent);
