@@ -157,8 +157,9 @@ namespace AutoMate.Accessibility.Toolkits.UIAutomation
                     return new List<INode>();
                 }
             }
-            // With an occurrence rule only the requested match is kept; with occurrence 3 and two
-            // matches the index 2 is out of range and throws.
+            // With an occurrence rule only the requested match is kept; fewer matches give none.
+            if (occurrenceRule != null && matches.Count < MatchingNumber)
+                return new List<INode>();
             if(occurrenceRule != null && matches.Count > 1)
                 return new List<INode>(){ matches[MatchingNumber-1]};
             return matches;

@@ -137,13 +137,13 @@ public class WindowTests
     public void FindOccurrencePicksOneMatch()
     {
         var second = El(ControlType.Button, "Go").Set(AutomationElement.AutomationIdProperty, "second");
-        UAWindow window = Open(El(ControlType.Button, "Go"), second, El(ControlType.Button, "Go"));
-        var rules = Rules("50032|50000", "Name", "Go");
-        rules.Add(new PropertyMatchRule(UANode.OccurrenceProperty, "2"));
+        UAWindow window = Open(El(ControlType.Button, "Go"), second, El(ControlType.Button, "Go"), El(ControlType.Pane).Add(El(ControlType.Button, "Next")));
+        Func<string, string, string, List<INode>> find = (path, name, occurrence) =>
+            window.Find(Rules(path, "Name", name, UANode.OccurrenceProperty, occurrence), null, false).ToList();
 
-        var found = window.Find(rules, null, false).Single();
-
-        Assert.Same(second, ((UANode)found).AE);
+        Assert.Same(second, ((UANode)find("50032|50000", "Go", "2").Single()).AE);
+        Assert.Empty(find("50032|50000", "Go", "4"));
+        Assert.Empty(find("50032|50033|50000", "Next", "2"));
     }
 
     [Fact]
