@@ -102,7 +102,7 @@ namespace AutoMate.Accessibility.Toolkits.UIAutomation
             {
                 if (m_ChildrenNeedExpanded)
                 {
-                    // Read while still collapsed, so this always records false.
+                    // Read while still collapsed: RestoreExpansionState collapses only what this opened.
                     m_ItemExpanded = IsExpanded;
                     IsExpanded = true;
                     m_ChildrenNeedExpanded = false;
@@ -326,7 +326,8 @@ namespace AutoMate.Accessibility.Toolkits.UIAutomation
 
         public void RestoreExpansionState()
         {
-            this.IsExpanded = m_ItemExpanded;
+            if (HasBeenInitialized)
+                this.IsExpanded = m_ItemExpanded;
         }
 
         public bool HasBeenInitialized

@@ -173,14 +173,17 @@ public class WindowTests
     [Fact]
     public void FindInATreePutsSelectionAndExpansionBack()
     {
+        var open = El(ControlType.TreeItem, "Open", new ExpandCollapsePattern(ExpandCollapseState.Expanded), Selectable()).Add(El(ControlType.TreeItem, "O1", Selectable()));
         var a = El(ControlType.TreeItem, "A", Collapsed(), Selectable()).Add(El(ControlType.TreeItem, "A1", Selectable()));
         var b1 = El(ControlType.TreeItem, "B1", Selectable(true));
         var b = El(ControlType.TreeItem, "B", Collapsed(), Selectable()).Add(b1);
-        UAWindow window = Open(El(ControlType.Tree, "Tree", new SelectionPattern()).Add(a, b));
+        UAWindow window = Open(El(ControlType.Tree, "Tree", new SelectionPattern()).Add(open, a, b));
 
         var found = window.Find(Rules("50032|50023|50024|50024", "Name", "B1"), null, false).Single();
+        Assert.Empty(window.Find(Rules("50032|50023|50024|50024", "Name", "B9"), null, false));
 
         Assert.Same(b1, ((UANode)found).AE);
+        Assert.Equal(ExpandCollapseState.Expanded, open.State());
         Assert.Equal(ExpandCollapseState.Collapsed, a.State());
         Assert.Equal(ExpandCollapseState.Collapsed, b.State());
         Assert.True(b1.IsSelected());
