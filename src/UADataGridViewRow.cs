@@ -90,10 +90,14 @@ namespace AutoMate.Accessibility.Toolkits.UIAutomation
             {
                 return GetIsRowSelected();
             }
-            // Any assigned value selects the row; false does not unselect it.
+            // True selects the row through its header; false takes a selected row out of the
+            // selection.
             set
             {
-                SelectRow();
+                if (value)
+                    SelectRow();
+                else if (GetIsRowSelected())
+                    ((SelectionItemPatternPropertyObject)m_Patterns[AAutomationPattern.SelectionItem]).RemoveFromSelection();
             }
         }
         #endregion

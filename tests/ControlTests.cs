@@ -232,6 +232,9 @@ public class ControlTests
         rows[1].IsSelected = true;
         Assert.Equal(1, grid.SelectedItem.Index);
         Assert.Equal("2", grid.SelectedItem.RowHeader);
+        rows[1].IsSelected = false;
+        Assert.False(rows[1].IsSelected);
+        Assert.Null(grid.SelectedItem);
         Assert.Same(grid.AE, ((UANode)rows[0].Grid).AE);
     }
 
