@@ -18,13 +18,13 @@ namespace AutoMate.Accessibility.Toolkits.UIAutomation
         public static AutomationPattern[] GetAllAutomationPatterns()
         {
             // A fixed list, because System.Windows.Automation offers no way to list every pattern.
-            // GridItemPattern is absent here while its wrapper exists, and a new array is built on
-            // every call.
+            // A new array is built on every call.
             return (new[]
                     {
                         DockPattern.Pattern,
                         ExpandCollapsePattern.Pattern,
                         GridPattern.Pattern,
+                        GridItemPattern.Pattern,
                         InvokePattern.Pattern,
                         MultipleViewPattern.Pattern,
                         RangeValuePattern.Pattern,
