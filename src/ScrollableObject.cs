@@ -89,8 +89,8 @@ namespace AutoMate.Accessibility.Toolkits.UIAutomation
             {
                 var scrollPattern = (ScrollPatternPropertyObject)m_Patterns[AAutomationPattern.Scroll];
                 //start point
-                double currectXPercent = Math.Max(0, scrollPattern.HorizontalScrollPercent);
-                double currectYpercent = Math.Max(0, scrollPattern.VerticalScrollPercent);
+                double currentXPercent = Math.Max(0, scrollPattern.HorizontalScrollPercent);
+                double currentYPercent = Math.Max(0, scrollPattern.VerticalScrollPercent);
 
 
                 //  bug 4442 - Hyperlink  - UAGetProperties can't detect the "Consumer Reports" hyperlink
@@ -114,7 +114,7 @@ namespace AutoMate.Accessibility.Toolkits.UIAutomation
                     ScrollPercent(i, i);
                 }
                 //scroll to current position
-                ScrollPercent(currectXPercent, currectYpercent);
+                ScrollPercent(currentXPercent, currentYPercent);
             }
         }
 

@@ -80,9 +80,9 @@ namespace AutoMate.Accessibility.Toolkits.UIAutomation
                 // A tree view's selection is saved before walking its children, because
                 // enumerating them may change selection or expansion, and it is put back on both
                 // the found and not-found paths.
-                ITreeItem currenttreeitem = null;
+                ITreeItem currentTreeItem = null;
                 if (node is ITreeView) {
-                    currenttreeitem = ((ITreeView)node).SelectedItem;
+                    currentTreeItem = ((ITreeView)node).SelectedItem;
                 }
                 foreach (UANode child in node.Children)
                 {
@@ -91,7 +91,7 @@ namespace AutoMate.Accessibility.Toolkits.UIAutomation
                         if (FindOccurence(child, element, rules, matchHidden, new List<string>(paths), ref matchingNumber) == true)
                         {   
                             if (node is ITreeView) {
-                                ((ITreeView)node).SelectedItem = currenttreeitem;
+                                ((ITreeView)node).SelectedItem = currentTreeItem;
                             }
                             return true;
                         }
@@ -104,7 +104,7 @@ namespace AutoMate.Accessibility.Toolkits.UIAutomation
                     }
                 }
                 if (node is ITreeView) {
-                    ((ITreeView)node).SelectedItem = currenttreeitem;
+                    ((ITreeView)node).SelectedItem = currentTreeItem;
                 }
             }
             return false;
@@ -134,12 +134,12 @@ namespace AutoMate.Accessibility.Toolkits.UIAutomation
         {
             // Defaults to the first match; a missing or unparsable occurrence value leaves 1 or 0
             // respectively.
-            int MatchingNumber = 1;
+            int matchingNumber = 1;
             List<INode> matches = new List<INode>();
             var pathRule = rules.FirstOrDefault(p => p.Name == PathProperty);
             var occurrenceRule = rules.FirstOrDefault(p => p.Name == OccurrenceProperty);
             if (occurrenceRule != null) {
-                Int32.TryParse(occurrenceRule.Value, out MatchingNumber);
+                Int32.TryParse(occurrenceRule.Value, out matchingNumber);
             }
             if (pathRule != null)
             {
@@ -148,7 +148,7 @@ namespace AutoMate.Accessibility.Toolkits.UIAutomation
                 var paths = pathRule.Value.Split('|').ToList();
                 try
                 {
-                    Find(this, matches, rules, searchDelegate, matchHidden, paths, MatchingNumber);
+                    Find(this, matches, rules, searchDelegate, matchHidden, paths, matchingNumber);
                 }
                 catch (AbortSearchException)
                 {
@@ -158,10 +158,10 @@ namespace AutoMate.Accessibility.Toolkits.UIAutomation
                 }
             }
             // With an occurrence rule only the requested match is kept; fewer matches give none.
-            if (occurrenceRule != null && matches.Count < MatchingNumber)
+            if (occurrenceRule != null && matches.Count < matchingNumber)
                 return new List<INode>();
             if(occurrenceRule != null && matches.Count > 1)
-                return new List<INode>(){ matches[MatchingNumber-1]};
+                return new List<INode>(){ matches[matchingNumber-1]};
             return matches;
         }
 
@@ -180,17 +180,17 @@ namespace AutoMate.Accessibility.Toolkits.UIAutomation
             if ((node.IsVisible || matchHidden) && paths.Count > 1 && node.AE.Current.ControlType.Id.ToString() == paths[0])
             {
                 paths.RemoveAt(0);
-                ITreeItem currenttreeitem = null;
+                ITreeItem currentTreeItem = null;
                 if (node is ITreeView) {
-                    currenttreeitem = ((ITreeView)node).SelectedItem;
+                    currentTreeItem = ((ITreeView)node).SelectedItem;
                 }
                 foreach (UANode child in node.Children)
                 {
                     // A child tree view's selection is saved now so it can be restored after its
                     // subtree is walked.
-                    ITreeItem originalExpandedTreeItem = null;
+                    ITreeItem originalSelectedTreeItem = null;
                     if (child is ITreeView){
-                        originalExpandedTreeItem = ((ITreeView)child).SelectedItem;
+                        originalSelectedTreeItem = ((ITreeView)child).SelectedItem;
                     }
 
                     if (child.AE.Current.ControlType.Id.ToString() == paths[0])
@@ -199,7 +199,7 @@ namespace AutoMate.Accessibility.Toolkits.UIAutomation
                         if(matchList.Count >= occurrence)
                         {
                             if (child is ITreeView) {
-                                ((ITreeView)child).SelectedItem = originalExpandedTreeItem;
+                                ((ITreeView)child).SelectedItem = originalSelectedTreeItem;
                             } else if (success && child is ITreeItem && !(child is IShowable)) {
                                 ((ITreeItem)child).RestoreExpansionState();
                             }
@@ -215,11 +215,11 @@ namespace AutoMate.Accessibility.Toolkits.UIAutomation
                     {
                         ((ITreeItem)child).RestoreExpansionState();
                     } else if (child is ITreeView) {
-                        ((ITreeView)child).SelectedItem = originalExpandedTreeItem;
+                        ((ITreeView)child).SelectedItem = originalSelectedTreeItem;
                     }
                 }
                 if (node is ITreeView) {
-                    ((ITreeView)node).SelectedItem = currenttreeitem;
+                    ((ITreeView)node).SelectedItem = currentTreeItem;
                 } else if (node is ITreeItem && !(node is IShowable)) {
                     ((ITreeItem)node).RestoreExpansionState();
                 }

@@ -32,7 +32,7 @@ namespace AutoMate.Accessibility.Toolkits.ActiveAccessibility
             {
                 // A new enumerable is built on each access, so the descendant search runs again
                 // every time.
-                return new AAPagTabItemEnumerable(this);
+                return new AAPageTabItemEnumerable(this);
             }
         }
 
@@ -60,13 +60,13 @@ namespace AutoMate.Accessibility.Toolkits.ActiveAccessibility
         {
         }
 
-        private class AAPagTabItemEnumerable : IEnumerable<AAPageTab>
+        private class AAPageTabItemEnumerable : IEnumerable<AAPageTab>
         {
-            public AAPagTabItemEnumerable(AANode pagTabList)
+            public AAPageTabItemEnumerable(AANode pageTabList)
             {
                 // Null when no page tab list role exists in the subtree, and enumerating then
                 // throws.
-                ListNode = FindDescendantList(pagTabList);
+                ListNode = FindDescendantList(pageTabList);
             }
 
             private static AANode FindDescendantList(AANode node)
