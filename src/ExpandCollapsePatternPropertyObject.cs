@@ -41,8 +41,7 @@ namespace AutoMate.Accessibility.Toolkits.UIAutomation
             {
                 try
                 {
-                    var state = m_Pattern.Current;
-                    return state.ExpandCollapseState;
+                    return m_Pattern.Current.ExpandCollapseState;
                 }
                 catch (Exception)
                 {

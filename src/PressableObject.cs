@@ -35,9 +35,9 @@ namespace AutoMate.Accessibility.Toolkits.UIAutomation
                 // A state that cannot be read counts as Collapsed, so Press then expands; partly
                 // expanded and leaf states expand as well.
                 if (pattern.ExpandCollapseState != ExpandCollapseState.Expanded)
-                    ((ExpandCollapsePatternPropertyObject)m_Patterns[AAutomationPattern.ExpandCollapse]).Expand();
+                    pattern.Expand();
                 else
-                    ((ExpandCollapsePatternPropertyObject)m_Patterns[AAutomationPattern.ExpandCollapse]).Collapse();
+                    pattern.Collapse();
             }
             else if (m_Patterns.ContainsKey(AAutomationPattern.Toggle))
                 ((TogglePatternPropertyObject)m_Patterns[AAutomationPattern.Toggle]).Toggle();

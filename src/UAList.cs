@@ -132,7 +132,7 @@ namespace AutoMate.Accessibility.Toolkits.UIAutomation
                 {
                     // Without a header the list is treated as a single column with the default
                     // label, matching UAListItem.Columns, which returns one entry.
-                    columns.Add(Resources.Accessibility.R.LabelColumn);
+                    columns.Add(R.LabelColumn);
                 }
 
                 // check whether header is empty, if it is, assign a value to it.

@@ -105,13 +105,12 @@ namespace AutoMate.Accessibility.Toolkits.UIAutomation
                   && (expandCollapse.ExpandCollapseState == System.Windows.Automation.ExpandCollapseState.Collapsed
                   || expandCollapse.ExpandCollapseState == System.Windows.Automation.ExpandCollapseState.PartiallyExpanded))
                 {
-                    var aeinfo = AE.Current;
                     var pattern = ((ExpandCollapsePatternPropertyObject)m_Patterns[AAutomationPattern.ExpandCollapse]);
                     // A failed expand is swallowed, so callers cannot tell from here whether the
                     // menu actually opened; the initialization flag is cleared anyway.
                     try
                     {
-                        ((ExpandCollapsePatternPropertyObject)m_Patterns[AAutomationPattern.ExpandCollapse]).Expand();
+                        pattern.Expand();
                     }
                     catch (Exception)
                     {

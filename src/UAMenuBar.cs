@@ -104,13 +104,12 @@ namespace AutoMate.Accessibility.Toolkits.UIAutomation
                   && (expandCollapse.ExpandCollapseState == System.Windows.Automation.ExpandCollapseState.Collapsed
                   || expandCollapse.ExpandCollapseState == System.Windows.Automation.ExpandCollapseState.PartiallyExpanded))
                 {
-                    var aeinfo = AE.Current;
                     var pattern = ((ExpandCollapsePatternPropertyObject)m_Patterns[AAutomationPattern.ExpandCollapse]);
                     // Expand failures are swallowed so that reading Items still returns whatever
                     // children exist.
                     try
                     {
-                        ((ExpandCollapsePatternPropertyObject)m_Patterns[AAutomationPattern.ExpandCollapse]).Expand();
+                        pattern.Expand();
                     }
                     catch (Exception)
                     {

@@ -84,7 +84,7 @@ namespace AutoMate.Accessibility.Toolkits.UIAutomation
             if (m_Patterns.ContainsKey(AAutomationPattern.Selection))
             {
                 List<AutomationElement> selection = ((SelectionPatternPropertyObject)m_Patterns[AAutomationPattern.Selection]).GetSelection();
-                return (AutomationElement)selection.FirstOrDefault();
+                return selection.FirstOrDefault();
             }
             return null;
         }
