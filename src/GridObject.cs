@@ -243,22 +243,23 @@ namespace AutoMate.Accessibility.Toolkits.UIAutomation
         /// </summary>
         /// <param name="percentHorizontal">Value between 0 and 100 to scroll left to right</param>
         /// <param name="percentVertical">Value between 0 and 100 to scroll top to bottom</param>
-        public virtual void ScrollPercent(double percentHorizontal = -1, double percentVertical = -1)
+        public virtual void ScrollPercent(double percentHorizontal = ScrollPattern.NoScroll, double percentVertical = ScrollPattern.NoScroll)
         {
-            // NaN becomes -1, which the scroll call is given for an axis that should not move.
-            if (double.IsNaN(percentHorizontal)) percentHorizontal = -1;
-            if (double.IsNaN(percentVertical)) percentVertical = -1;
+            // NaN becomes NoScroll, which the scroll call is given for an axis that should not
+            // move.
+            if (double.IsNaN(percentHorizontal)) percentHorizontal = ScrollPattern.NoScroll;
+            if (double.IsNaN(percentVertical)) percentVertical = ScrollPattern.NoScroll;
 
             if (m_Patterns.ContainsKey(AAutomationPattern.Scroll))
             {
                 var scrollPattern = (ScrollPatternPropertyObject)m_Patterns[AAutomationPattern.Scroll];
-                // An axis that cannot scroll is forced to -1 so the pattern is never asked to move
-                // it.
+                // An axis that cannot scroll is forced to NoScroll so the pattern is never asked to
+                // move it.
                 if (!scrollPattern.VerticallyScrollable)
-                    percentVertical = -1;
+                    percentVertical = ScrollPattern.NoScroll;
 
                 if (!scrollPattern.HorizontallyScrollable)
-                    percentHorizontal = -1;
+                    percentHorizontal = ScrollPattern.NoScroll;
 
                 // Skips the call entirely when neither axis can scroll.
                 if ((scrollPattern.VerticallyScrollable) || (scrollPattern.HorizontallyScrollable))
